@@ -11,19 +11,18 @@ using System.Windows.Media.Imaging;
 using CommLayerInterface;
 using Languages.Resources;
 using MultiOneWorkflowCore;
-using MultiOneWorkflowCore.SteeringWheel;
 using MultiOneWorkflowGUI.Commands;
 using MultiOneWorkflowGUI.Models;
 using MultiOneWorkflowGUI.Services;
 using MultiOneWorkflowGUI.Services.Views;
 using MultiOneWorkflowGUI.Views;
-using PctUIElements.Controls.Shapes;
 using PrivilegesWrapper;
 using Process = System.Diagnostics.Process;
-using Resources = MultiOneWorkflowGUI.Properties.Resources;
 
 namespace MultiOneWorkflowGUI.ViewModels
 {
+    using Resources = MultiOneWorkflowGUI.Properties.Resources;
+
     class MainViewModel : ViewModel
     {
         private readonly IFileSystemService _fileSystemService;

@@ -8,8 +8,6 @@ using Activities;
 
 using CommLayerInterface;
 
-using FeatureGenerics.DataHandler;
-
 using FeaturesHandler;
 using FeaturesHandler.Activity;
 
@@ -92,7 +90,7 @@ namespace MultiOneWorkflowGUI.ViewModels
                     // barcode reading file path with extension
                     if ((Storage.ConfigurationMode == DeviceConfigurationMode.SingleShot) && (Storage.CommunicationType != CommType.ColorBus))
                     {
-                        SetConfigurationTypeAndFilePath(path);
+                        SetConfigurationTypeAndFilePath(Storage, path);
                     }
                     else
                     {
@@ -125,11 +123,11 @@ namespace MultiOneWorkflowGUI.ViewModels
 
                         if (featureFileFound)
                         {
-                            SetConfigurationTypeAndFilePath(path);
+                            SetConfigurationTypeAndFilePath(Storage, path);
                         }
                         else if (schedulerFileFound)
                         {
-                            SetConfigurationTypeAndFilePath(schedulerPath);
+                            SetConfigurationTypeAndFilePath(Storage, schedulerPath);
                         }
                         else
                         {
@@ -163,26 +161,27 @@ namespace MultiOneWorkflowGUI.ViewModels
         /// <summary>
         /// Sets the configuration type.
         /// </summary>
+        /// <param name="storage">The storage that receives the type and path.</param>
         /// <param name="filePath">path to file.</param>
-        protected void SetConfigurationTypeAndFilePath(string filePath)
+        internal static void SetConfigurationTypeAndFilePath(WorkflowStorage storage, string filePath)
         {
             // The extension test is case sensitive, so ".XML" or ".MOS" falls through to
             // ConfigurationAborted.
             if (System.IO.Path.GetExtension(filePath) == ".mos")
             {
-                Storage.ConfigurationType = DeviceConfigurationType.BatchSchedulerFile;
+                storage.ConfigurationType = DeviceConfigurationType.BatchSchedulerFile;
                 // Scheduler files go to SingleShotSchedulerFileLocation, and FileLocation is left
                 // unchanged. WizardPageViewModel.FileLocation depends on this split.
-                Storage.SingleShotSchedulerFileLocation = filePath;
+                storage.SingleShotSchedulerFileLocation = filePath;
             }
             else if (System.IO.Path.GetExtension(filePath) == ".xml")
             {
-                Storage.ConfigurationType = DeviceConfigurationType.SingleDeviceConfiguratorFile;
-                Storage.FileLocation = filePath;
+                storage.ConfigurationType = DeviceConfigurationType.SingleDeviceConfiguratorFile;
+                storage.FileLocation = filePath;
             }
             else
             {
-                Storage.ConfigurationType = DeviceConfigurationType.ConfigurationAborted;
+                storage.ConfigurationType = DeviceConfigurationType.ConfigurationAborted;
             }
         }
 

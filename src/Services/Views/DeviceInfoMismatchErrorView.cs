@@ -4,7 +4,6 @@ using System.Windows.Controls;
 
 using Languages;
 
-using MultiOneWorkflowGUI.Services.ViewCreators;
 
 namespace MultiOneWorkflowGUI.Services.Views
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Languages;
 using Languages.Resources;
-using MultiOneWorkflowGUI.Services.ViewCreators;
 
 namespace MultiOneWorkflowGUI.Services.Views
 {

@@ -3,7 +3,6 @@ using MultiOneWorkflowGUI.ViewModels;
 using System.Windows.Controls;
 
 using Languages;
-using MultiOneWorkflowGUI.Services.ViewCreators;
 
 namespace MultiOneWorkflowGUI.Services.Views
 {

@@ -1,7 +1,6 @@
 using MultiOneWorkflowCore;
 using MultiOneWorkflowGUI.ViewModels;
 using System.Windows.Controls;
-using MultiOneWorkflowGUI.Services.ViewCreators;
 
 namespace MultiOneWorkflowGUI.Services.Views
 {

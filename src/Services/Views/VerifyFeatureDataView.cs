@@ -2,7 +2,6 @@ using MultiOneWorkflowCore;
 using MultiOneWorkflowGUI.ViewModels;
 using System.Windows.Controls;
 using Languages.Resources;
-using MultiOneWorkflowGUI.Services.ViewCreators;
 
 namespace MultiOneWorkflowGUI.Services.Views
 {

@@ -3,7 +3,6 @@ using MultiOneWorkflowGUI.ViewModels;
 using System.Windows;
 using System.Windows.Controls;
 using Languages.Resources;
-using MultiOneWorkflowGUI.Services.ViewCreators;
 
 namespace MultiOneWorkflowGUI.Services.Views
 {

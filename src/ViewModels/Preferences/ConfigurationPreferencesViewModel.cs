@@ -4,11 +4,12 @@ using System.Windows.Forms;
 using MultiOneWorkflowCore;
 using MultiOneWorkflowGUI.Commands;
 using Languages;
-using Resources = Languages.Resources;
 using MultiOneWorkflowGUI.Models;
 
 namespace MultiOneWorkflowGUI.ViewModels.Preferences
 {
+    using Resources = Languages.Resources;
+
     /// <summary>
     /// View model for the configuration tab on the preferences screen.
     /// Extends the generic preferences tab item view model with the configuration settings.
