@@ -484,6 +484,10 @@ namespace MultiOneWorkflowCore
                 }
 
                 this._currentStep = value;
+
+                // An answer belongs to the page of this step: one given before the step is shown is dropped here,
+                // not when the engine starts waiting, so a quick answer to the new page is kept.
+                this._userActionSet.Reset();
                 this.StorageChangedEvent?.Invoke(this, EventArgs.Empty);
             }
         }
@@ -869,13 +873,12 @@ namespace MultiOneWorkflowCore
         }
 
         /// <summary>
-        /// Blocks until <see cref="UserAction" /> is set after this call, or until <paramref name="abort" /> is signalled.
+        /// Blocks until <see cref="UserAction" /> is set for the current step, or until <paramref name="abort" /> is signalled.
         /// </summary>
         /// <param name="abort">Ends the wait when signalled; may be null.</param>
         /// <returns>The action set, or <see cref="Activities.UserAction.None" /> when aborted.</returns>
         public UserAction WaitForUserAction(WaitHandle abort)
         {
-            this._userActionSet.Reset();
             if (abort == null)
             {
                 this._userActionSet.WaitOne();

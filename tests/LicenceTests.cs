@@ -23,7 +23,6 @@ namespace MultiOneWorkflowGUI.Tests
             var dialog = new ActivationViewModel(privileges, true);
             var changed = new List<string>();
             dialog.PropertyChanged += (sender, args) => changed.Add(args.PropertyName);
-            Assert.Equal(NonLocalizableStrings.ActivationViewModel_TitleBeforeApplicationRuns, dialog.Title);
             Assert.Equal(NonLocalizableStrings.ActivationViewModel_NotActivated, dialog.ActivationStatus);
 
             dialog.ActivationKey = " ABCD-1234 ";

@@ -45,8 +45,8 @@ namespace MultiOneWorkflowGUI.Tests
             page.ShowOpenFileCommand.Execute(null);
 
             Assert.Equal(1, dialog.Calls);
-            Assert.Contains("*.xml", dialog.Filter);
-            Assert.Contains("*.mos", dialog.Filter);
+            Assert.Contains("*.xml", dialog.Filter.Split('|'));
+            Assert.Contains("*.mos", dialog.Filter.Split('|'));
             Assert.Equal(expectedType, storage.ConfigurationType);
             bool isScheduler = expectedType == DeviceConfigurationType.BatchSchedulerFile;
             Assert.Equal(isScheduler ? dialog.Path : string.Empty, storage.SingleShotSchedulerFileLocation);

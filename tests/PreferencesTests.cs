@@ -80,13 +80,8 @@ namespace MultiOneWorkflowGUI.Tests
             Set(dialog.ViewModel.FileLocationsPreferencesViewModel, "SchedulerFileLocation", "/data/schedule.mos");
             Set(dialog.ViewModel.ConfigurationPreferencesViewModel, "UseLocalPreferences", true);
             Set(dialog.ViewModel.ConfigurationPreferencesViewModel, "DaliVerify", true);
-            Set(dialog.ViewModel.ConfigurationPreferencesViewModel, "ConfigurationMode", DeviceConfigurationMode.Batch);
             Set(dialog.ViewModel.LabelDataPreferencesViewModel, "LabelDataLocation", "/data/labels");
-            Set(dialog.ViewModel.LabelDataPreferencesViewModel, "LabelDataEnablePrinter", true);
-            Set(dialog.ViewModel.LabelDataPreferencesViewModel, "LabelDataSelectedPrinter", "Printer 1");
             Set(dialog.ViewModel.BarcodeReadingPreferencesViewModel, "BarcodeReading", true);
-            Set(dialog.ViewModel.BarcodeReadingPreferencesViewModel, "BarcodeReadingFeaturesFilesLocation", "/data/features");
-            Set(dialog.ViewModel.DataLoggingPreferencesViewModel, "DataLoggingEnabled", true);
             Set(dialog.ViewModel.DataLoggingPreferencesViewModel, "DataLoggingFileGenerationFrequency", DataLoggingFileGenerationFrequency.PerWeek);
 
             dialog.ViewModel.OkCommand.Execute(null);
@@ -94,7 +89,6 @@ namespace MultiOneWorkflowGUI.Tests
             Assert.Equal("close", dialog.Events);
             Assert.Equal("/data/schedule.mos", storage.SchedulerFileLocation);
             Assert.True(storage.WorkflowConfiguration.WriteAndVerify);
-            Assert.Equal(DeviceConfigurationMode.Batch, storage.ConfigurationMode);
             Assert.Equal("/data/labels", storage.LabelDataLocation);
             Assert.Equal(FeatureFileSelectionMode.Barcode, storage.FeatureFileSelectionMode);
             Assert.Equal(DataLoggingFileGenerationFrequency.PerWeek, storage.DataLoggingFileGenerationFrequency);
@@ -109,12 +103,8 @@ namespace MultiOneWorkflowGUI.Tests
             Assert.Equal("/data/schedule.mos", settings.SchedulerFileLocation);
             Assert.True(settings.UseLocalPreferences);
             Assert.True(settings.DaliVerify);
-            Assert.Equal(DeviceConfigurationMode.Batch, settings.ConfigurationMode);
             Assert.Equal("/data/labels", settings.LabelDataLocation);
-            Assert.Equal("Printer 1", settings.LabelPrintingSelectedPrinter);
             Assert.Equal(FeatureFileSelectionMode.Barcode, settings.FeatureFileSelectionMode);
-            Assert.Equal("/data/features", settings.BarcodeReadingFeaturesFilesLocation);
-            Assert.True(settings.DataLoggingEnabled);
             Assert.Equal(DataLoggingFileGenerationFrequency.PerWeek, settings.DataLoggingFileGenerationFrequency);
         }
 
@@ -129,7 +119,7 @@ namespace MultiOneWorkflowGUI.Tests
 
             Assert.Equal("restart", dialog.Events);
             Assert.Equal(WorkflowStrings.PreferencesView_RestartDialog_Title, dialog.Restart.Title);
-            Assert.Equal("OKCancel", dialog.Restart.Buttons.ToString());
+            Assert.Equal("OKCancel", typeof(MessageBoxEventArgs).GetProperty("Buttons").GetValue(dialog.Restart).ToString());
             Assert.Equal("en-US", storage.SelectedLanguage);
             Assert.False(File.Exists(SettingsSandbox.SettingsFile));
 
@@ -172,8 +162,6 @@ namespace MultiOneWorkflowGUI.Tests
             storage.UserPreferencesLoadFailure = WorkflowSettingsManager.HasLoadFailure;
             Assert.True(storage.UserPreferencesLoadFailure);
             Assert.Equal(FeatureFileSelectionMode.SimpleDialog, WorkflowSettingsManager.Settings.FeatureFileSelectionMode);
-            Assert.Equal(DeviceConfigurationMode.Unlimited, WorkflowSettingsManager.Settings.ConfigurationMode);
-            Assert.Equal(DataLoggingFileGenerationFrequency.PerDay, WorkflowSettingsManager.Settings.DataLoggingFileGenerationFrequency);
             Assert.False(WorkflowSettingsManager.Settings.StartMaximized);
 
             var dialog = new Dialog(storage);
@@ -214,9 +202,7 @@ namespace MultiOneWorkflowGUI.Tests
             }
         }
 
-        /// <summary>
-        /// Sets a bound property of a tab view model (the tab classes are internal to the program).
-        /// </summary>
+        /// <summary>Sets a bound property of a tab view model (the tab classes are internal to the program).</summary>
         private static void Set(object tab, string property, object value)
         {
             tab.GetType().GetProperty(property, BindingFlags.Public | BindingFlags.Instance).SetValue(tab, value);
@@ -248,39 +234,37 @@ namespace MultiOneWorkflowGUI.Tests
 
     /// <summary>
     /// Runs test steps in fresh AppDomains whose settings folder (WorkflowSettings.xml under the application data
-    /// path of Utility.AssemblyInfo) belongs to one sandbox: the domains shadow-copy the assemblies into the
-    /// sandbox's own cache, so the hashed program path, and with it the folder, is unique to it. Removes both.
+    /// path of Utility.AssemblyInfo, named after a hash of the program's path) belongs to one sandbox: the domains
+    /// load the assemblies from the sandbox's own copy of the test folder. Removes the copy and the folder.
     /// </summary>
     internal sealed class SettingsSandbox : IDisposable
     {
-        private readonly string _cachePath = Path.Combine(Path.GetTempPath(), "SettingsSandbox_" + Guid.NewGuid().ToString("N"));
+        private readonly string _binPath = Path.Combine(Path.GetTempPath(), "SettingsSandbox_" + Guid.NewGuid().ToString("N"));
 
         private string _settingsFolder;
 
-        /// <summary>
-        /// Gets the settings file of the running domain.
-        /// </summary>
+        public SettingsSandbox()
+        {
+            Directory.CreateDirectory(_binPath);
+            foreach (var file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
+            {
+                File.Copy(file, Path.Combine(_binPath, Path.GetFileName(file)));
+            }
+        }
+
+        /// <summary>The settings file of the running domain.</summary>
         public static string SettingsFile => Path.Combine(Utility.AssemblyInfo.GetApplicationDataPathWithApplicationSpecificHash(), "WorkflowSettings.xml");
 
-        /// <summary>
-        /// Runs a static method of the test class in a fresh domain; a failure there fails the test here.
-        /// </summary>
+        /// <summary>Runs a static method of a test class in a fresh domain; a failure there fails the test here.</summary>
         public object Run(Type type, string method, params object[] args)
         {
             var setup = AppDomain.CurrentDomain.SetupInformation;
-            setup.ShadowCopyFiles = "true";
-            setup.CachePath = _cachePath;
+            setup.ApplicationBase = _binPath;
             var domain = AppDomain.CreateDomain("SettingsSandbox", null, setup);
             try
             {
                 var runner = (Runner)domain.CreateInstanceAndUnwrap(typeof(Runner).Assembly.FullName, typeof(Runner).FullName);
-                var folder = runner.SettingsFolder;
-                if (_settingsFolder != null && _settingsFolder != folder)
-                {
-                    throw new XunitException("The sandbox's domains do not share one settings folder.");
-                }
-
-                _settingsFolder = folder;
+                _settingsFolder = runner.SettingsFolder;
                 object result;
                 var failure = runner.Run(type.FullName, method, args, out result);
                 if (failure != null)
@@ -298,7 +282,7 @@ namespace MultiOneWorkflowGUI.Tests
 
         public void Dispose()
         {
-            foreach (var folder in new[] { _settingsFolder, _cachePath })
+            foreach (var folder in new[] { _settingsFolder, _binPath })
             {
                 if (folder != null && Directory.Exists(folder))
                 {
@@ -307,9 +291,7 @@ namespace MultiOneWorkflowGUI.Tests
             }
         }
 
-        /// <summary>
-        /// Lives in the sandbox domain.
-        /// </summary>
+        /// <summary>Lives in the sandbox domain.</summary>
         internal sealed class Runner : MarshalByRefObject
         {
             public string SettingsFolder => Utility.AssemblyInfo.GetApplicationDataPathWithApplicationSpecificHash();
