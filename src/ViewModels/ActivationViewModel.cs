@@ -107,11 +107,6 @@ namespace MultiOneWorkflowGUI.ViewModels
         public ICommand ShowDebugCommand => new RelayCommand(parameter => this.ShowDebugView());
 
         /// <summary>
-        /// Gets the command that closes the window given as command parameter.
-        /// </summary>
-        public ICommand CloseCommand => new RelayCommand(this.CloseWindow);
-
-        /// <summary>
         /// Asks the licensing layer to activate with the typed key and shows the outcome.
         /// </summary>
         private void Activate()
@@ -158,15 +153,6 @@ namespace MultiOneWorkflowGUI.ViewModels
         private void ShowDebugView()
         {
             new Views.ActivationDebugView { DataContext = new ActivationDebugViewModel(this._privileges) }.ShowDialog();
-        }
-
-        /// <summary>
-        /// Closes the window given as command parameter. Kept apart because it touches WPF.
-        /// </summary>
-        /// <param name="window">The window to close.</param>
-        private void CloseWindow(object window)
-        {
-            (window as System.Windows.Window)?.Close();
         }
 
         /// <summary>
