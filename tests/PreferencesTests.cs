@@ -75,6 +75,9 @@ namespace MultiOneWorkflowGUI.Tests
         private static void EditEveryTabAndPressOk()
         {
             var storage = new WorkflowStorageFactory().GetWorkflowStorage();
+            storage.LabelPrintingEnablePrinter = true;
+            storage.LabelPrintingSelectedPrinter = "Printer 1";
+            storage.LabelPrintingSelectedLabel = "Label 1";
             var dialog = new Dialog(storage);
             Set(dialog.ViewModel.GeneralPreferencesViewModel, "StartMaximized", true);
             Set(dialog.ViewModel.FileLocationsPreferencesViewModel, "SchedulerFileLocation", "/data/schedule.mos");
@@ -90,6 +93,7 @@ namespace MultiOneWorkflowGUI.Tests
             Assert.Equal("/data/schedule.mos", storage.SchedulerFileLocation);
             Assert.True(storage.WorkflowConfiguration.WriteAndVerify);
             Assert.Equal("/data/labels", storage.LabelDataLocation);
+            Assert.Equal("Printer 1", storage.LabelPrintingSelectedPrinter);
             Assert.Equal(FeatureFileSelectionMode.Barcode, storage.FeatureFileSelectionMode);
             Assert.Equal(DataLoggingFileGenerationFrequency.PerWeek, storage.DataLoggingFileGenerationFrequency);
             Assert.False(dialog.ViewModel.RestartRequired);
@@ -104,6 +108,8 @@ namespace MultiOneWorkflowGUI.Tests
             Assert.True(settings.UseLocalPreferences);
             Assert.True(settings.DaliVerify);
             Assert.Equal("/data/labels", settings.LabelDataLocation);
+            Assert.Equal("Printer 1", settings.LabelPrintingSelectedPrinter);
+            Assert.Equal("Label 1", settings.LabelPrintingSelectedLabel);
             Assert.Equal(FeatureFileSelectionMode.Barcode, settings.FeatureFileSelectionMode);
             Assert.Equal(DataLoggingFileGenerationFrequency.PerWeek, settings.DataLoggingFileGenerationFrequency);
         }

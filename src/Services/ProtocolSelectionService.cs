@@ -50,13 +50,15 @@ namespace MultiOneWorkflowGUI.Services
             var connectionSettingsView = new ConnectionSettingsView();
 
             connectionSettingsViewModel.SaveExceptionHappened += connectionSettingsView.ShowMessageBox;
-            // RequestClose is a static event. Each call adds another handler that is never
-            // removed.
-            ConnectionSettingsViewModel.RequestClose += (s, e) => connectionSettingsView.Close();
+            // RequestClose is a static event, so the handler is removed again once the dialog is
+            // closed.
+            EventHandler closeHandler = (s, e) => connectionSettingsView.Close();
+            ConnectionSettingsViewModel.RequestClose += closeHandler;
 
             connectionSettingsView.Owner = Application.Current.MainWindow;
             connectionSettingsView.DataContext = connectionSettingsViewModel;
             connectionSettingsView.ShowDialog();
+            ConnectionSettingsViewModel.RequestClose -= closeHandler;
         }
 
     }

@@ -32,6 +32,9 @@ namespace MultiOneWorkflowGUI.ViewModels
         private UserControl _currentPage;
         private CommType _currentCommType;
 
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         /// <summary>
         /// Constructor for MainViewModel.
         /// </summary>
@@ -381,14 +384,16 @@ namespace MultiOneWorkflowGUI.ViewModels
             ConnectionSettingsView connectionSettingsWindow = new ConnectionSettingsView();
             dataContext.SaveExceptionHappened += connectionSettingsWindow.ShowMessageBox;
             // Subscribes through the type, not the instance, so the close handler is attached to a
-            // static event.
-            ConnectionSettingsViewModel.RequestClose += (s, e) =>
+            // static event and is removed again once the dialog is closed.
+            EventHandler closeHandler = (s, e) =>
             {
                 connectionSettingsWindow.Close();
             };
+            ConnectionSettingsViewModel.RequestClose += closeHandler;
             connectionSettingsWindow.Owner = System.Windows.Application.Current.MainWindow;
             connectionSettingsWindow.DataContext = dataContext;
             connectionSettingsWindow.ShowDialog();
+            ConnectionSettingsViewModel.RequestClose -= closeHandler;
         }
 
         /// <summary>
@@ -519,6 +524,7 @@ namespace MultiOneWorkflowGUI.ViewModels
             string protocol = GuiUtility.GetDisplayableProtocolString(Storage.CommunicationType);
 
             BitmapSource imageSource;
+            IntPtr hBitmap;
             string connectionStatusToolTip;
 
             switch (connectionStatus.InterfaceConnectionStatus)
@@ -527,15 +533,20 @@ namespace MultiOneWorkflowGUI.ViewModels
                 // HasDaliBusPower is shown as connected just like Connected; every other status
                 // shows the error icon.
                 case InterfaceConnectionStatus.HasDaliBusPower:
-                    imageSource = Imaging.CreateBitmapSourceFromHBitmap(Resources.connectionOk.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    hBitmap = Resources.connectionOk.GetHbitmap();
+                    imageSource = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
                     connectionStatusToolTip = WorkflowStrings.MainViewModel_Connected;
                     break;
 
                 default:
-                    imageSource = Imaging.CreateBitmapSourceFromHBitmap(Resources.connectionError.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    hBitmap = Resources.connectionError.GetHbitmap();
+                    imageSource = Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
                     connectionStatusToolTip = WorkflowStrings.MainViewModel_NotConnected;
                     break;
             }
+
+            // The bitmap source holds its own copy, so the GDI bitmap is released here.
+            DeleteObject(hBitmap);
 
             // Example: interface "USB" on port "COM3" gives "<connected text>: USB (COM3)"; an
             // empty interface or port drops its part.

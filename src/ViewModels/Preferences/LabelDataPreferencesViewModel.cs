@@ -25,6 +25,8 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
             LabelPrintingSpecificData = Storage.LabelPrintingSpecificData;
             LabelPrintingIncludeUniqueIdOfDevice = Storage.LabelPrintingIncludeUniqueIdOfDevice;
             LabelDataEnablePrinter = Storage.LabelPrintingEnablePrinter;
+            LabelDataSelectedPrinter = Storage.LabelPrintingSelectedPrinter;
+            LabelDataSelectedLabel = Storage.LabelPrintingSelectedLabel;
         }
 
         public ICommand OpenLabelDataLocationDialogCommand
