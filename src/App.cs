@@ -599,11 +599,11 @@ namespace MultiOneWorkflowGUI
         /// </summary>
         private void RunActivationView()
         {
-            var activationVieModel = new ActivationViewModel(this._privileges, true);
-            var activationView = new ActivationView { DataContext = activationVieModel };
-            activationVieModel.ErrorInPrivilegesInitHappened += activationView.ShowMessageBox;
-            activationVieModel.RequireDeactivateWindow += activationView.ShowMessageBox;
-            activationVieModel.ErrorInDeactivationHappened += activationView.ShowMessageBox;
+            var activationViewModel = new ActivationViewModel(this._privileges, true);
+            var activationView = new ActivationView { DataContext = activationViewModel };
+            activationViewModel.ErrorInPrivilegesInitHappened += activationView.ShowMessageBox;
+            activationViewModel.RequireDeactivateWindow += activationView.ShowMessageBox;
+            activationViewModel.ErrorInDeactivationHappened += activationView.ShowMessageBox;
 
             // ShowDialog blocks until the window closes. The caller then re-reads IsActivated.
             activationView.ShowDialog();
