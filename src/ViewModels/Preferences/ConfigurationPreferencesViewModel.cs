@@ -49,7 +49,7 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
         /// <summary>
         /// Defines the file browser dialog command property.
         /// </summary>
-        public ICommand OpenWorkflowFileDialogCommand => new RelayCommand(parameter => ChangeWorkflowConfigFileLoction());
+        public ICommand OpenWorkflowFileDialogCommand => new RelayCommand(parameter => ChangeWorkflowConfigFileLocation());
 
         /// <summary>
         /// Bindable property indicating whether Verify and Write are done.
@@ -195,7 +195,7 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
         /// <summary>
         /// Opens the file browser dialog.
         /// </summary>
-        private void ChangeWorkflowConfigFileLoction()
+        private void ChangeWorkflowConfigFileLocation()
         {
             using (var openFileDialog1 = new OpenFileDialog())
             {

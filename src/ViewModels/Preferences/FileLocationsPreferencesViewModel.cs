@@ -30,7 +30,7 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
         /// <summary>
         /// Defines the supported devices file browser dialog command property.
         /// </summary>
-        public ICommand OpenSupportedDevicesFileDialogCommand => new RelayCommand(parameter => ChangeSupportedDevicesFileLoction());
+        public ICommand OpenSupportedDevicesFileDialogCommand => new RelayCommand(parameter => ChangeSupportedDevicesFileLocation());
 
         /// <summary>
         /// Defines the scheduler file browser dialog command property.
@@ -65,7 +65,7 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
         /// <summary>
         /// Opens the file browser dialog for the supported devices file.
         /// </summary>
-        private void ChangeSupportedDevicesFileLoction()
+        private void ChangeSupportedDevicesFileLocation()
         {
             using (var openFileDialog1 = new OpenFileDialog())
             {
