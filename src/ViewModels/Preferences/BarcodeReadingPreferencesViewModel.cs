@@ -77,15 +77,15 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
         /// </summary>
         private void ChangeBarcodeReadingFeaturesFilesLocation()
         {
-            using (FolderBrowserDialog openFileDialog1 = new FolderBrowserDialog())
+            using (FolderBrowserDialog folderDialog = new FolderBrowserDialog())
             {
                 // Starting the dialog at the current location lets a cancelled browse keep the old
                 // path.
-                openFileDialog1.SelectedPath = BarcodeReadingFeaturesFilesLocation;
-                openFileDialog1.ShowNewFolderButton = false;
-                if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                folderDialog.SelectedPath = BarcodeReadingFeaturesFilesLocation;
+                folderDialog.ShowNewFolderButton = false;
+                if (folderDialog.ShowDialog() == DialogResult.OK)
                 {
-                    BarcodeReadingFeaturesFilesLocation = openFileDialog1.SelectedPath;
+                    BarcodeReadingFeaturesFilesLocation = folderDialog.SelectedPath;
                 }
             }
             // The notification is raised even when the dialog is cancelled. That is harmless

@@ -197,14 +197,14 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
         /// </summary>
         private void ChangeWorkflowConfigFileLocation()
         {
-            using (var openFileDialog1 = new OpenFileDialog())
+            using (var openFileDialog = new OpenFileDialog())
             {
                 // The filter pairs the localized label with *.txt. The user can pick only text
                 // files as the workflow configuration.
-                openFileDialog1.Filter = $"{Resources.WorkflowStrings.PreferencesViewModel_WorkflowConfiguration}|*.txt";
-                if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                openFileDialog.Filter = $"{Resources.WorkflowStrings.PreferencesViewModel_WorkflowConfiguration}|*.txt";
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    WorkflowConfigurationFileLocation = openFileDialog1.FileName;
+                    WorkflowConfigurationFileLocation = openFileDialog.FileName;
                 }
             }
             // This is raised after the dialog closes whatever its result, because the auto

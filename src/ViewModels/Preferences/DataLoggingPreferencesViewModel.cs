@@ -136,15 +136,15 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
         /// </summary>
         private void ChangeDataLoggingLocation()
         {
-            using (FolderBrowserDialog openFileDialog1 = new FolderBrowserDialog())
+            using (FolderBrowserDialog folderDialog = new FolderBrowserDialog())
             {
                 // The dialog opens at the current folder. The new-folder button is hidden, so only
                 // an existing folder can be picked.
-                openFileDialog1.SelectedPath = DataLoggingFileLocation;
-                openFileDialog1.ShowNewFolderButton = false;
-                if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                folderDialog.SelectedPath = DataLoggingFileLocation;
+                folderDialog.ShowNewFolderButton = false;
+                if (folderDialog.ShowDialog() == DialogResult.OK)
                 {
-                    DataLoggingFileLocation = openFileDialog1.SelectedPath;
+                    DataLoggingFileLocation = folderDialog.SelectedPath;
                 }
             }
             // This is raised even when the dialog is cancelled, because DataLoggingFileLocation

@@ -67,13 +67,13 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
         /// </summary>
         private void ChangeSupportedDevicesFileLocation()
         {
-            using (var openFileDialog1 = new OpenFileDialog())
+            using (var openFileDialog = new OpenFileDialog())
             {
                 // Only *.xml files can be chosen as the supported devices file.
-                openFileDialog1.Filter = $"{Resources.WorkflowStrings.PreferencesViewModel_SupportedDevices}|*.xml";
-                if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                openFileDialog.Filter = $"{Resources.WorkflowStrings.PreferencesViewModel_SupportedDevices}|*.xml";
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    SupportedDevicesFileLocation = openFileDialog1.FileName;
+                    SupportedDevicesFileLocation = openFileDialog.FileName;
                 }
             }
             // The notification is needed because the property has no notifying setter.
@@ -85,14 +85,14 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
         /// </summary>
         private void ChangeSchedulerFileLocation()
         {
-            using (var openFileDialog1 = new OpenFileDialog())
+            using (var openFileDialog = new OpenFileDialog())
             {
                 // The scheduler file filter is *.mos. This is the same extension the barcode
                 // handler treats as a scheduler file.
-                openFileDialog1.Filter = $"{Resources.WorkflowStrings.PreferencesViewModel_MultiOneSchedulerFile}|*.mos";
-                if (openFileDialog1.ShowDialog() == DialogResult.OK)
+                openFileDialog.Filter = $"{Resources.WorkflowStrings.PreferencesViewModel_MultiOneSchedulerFile}|*.mos";
+                if (openFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    SchedulerFileLocation = openFileDialog1.FileName;
+                    SchedulerFileLocation = openFileDialog.FileName;
                 }
             }
             // This is raised after every dialog close, so the bound text always matches the
