@@ -79,8 +79,7 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
         public List<string> LabelDataPrinters { get; set; }
 
         /// <summary>
-        /// The notification is raised only for a non-null value. A length can never be below zero,
-        /// so every non-null value notifies, including an empty string.
+        /// The notification is raised only for a non-null value, an empty string included.
         /// </summary>
         public string LabelDataSelectedLabel {  
             get { 
@@ -88,11 +87,7 @@ namespace MultiOneWorkflowGUI.ViewModels.Preferences
             }
             set{
                 _labelDataSelectedLabel = value;
-                if (_labelDataSelectedLabel == null || _labelDataSelectedLabel.Length < 0)
-                {
-                    //Nothing
-                }
-                else 
+                if (_labelDataSelectedLabel != null)
                 {
                     InvokePropertyChanged("LabelDataSelectedLabel");
                 }
