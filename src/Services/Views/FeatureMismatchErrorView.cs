@@ -58,8 +58,6 @@ namespace MultiOneWorkflowGUI.Services.Views
                         text.Append("*");
                         hasMatch = true;
                     }
-
-                    i++;
                 }
 
                 // The font drops from 20 to 15 when a closing note is added, so the longer text
