@@ -19,7 +19,7 @@ namespace MultiOneWorkflowGUI.Tests
     using Xunit;
 
     /// <summary>
-    /// Issue 6: the connection (protocol, interface, port) chosen at the ControlCenter step from the saved
+    /// The connection (protocol, interface, port) chosen at the ControlCenter step from the saved
     /// settings, and the Connection settings dialog (ConnectionSettingsViewModel) that stores and saves a choice.
     /// WorkflowSettingsManager and the static RequestClose are per AppDomain, so each test runs in a
     /// <see cref="SettingsSandbox"/>. The ports are this machine's serial ports, possibly none.

@@ -12,7 +12,7 @@ namespace MultiOneWorkflowGUI.Tests
     using Xunit;
 
     /// <summary>
-    /// Issue 8: the activation dialog and the activation debug dialog against the licensing layer, which refuses.
+    /// The activation dialog and the activation debug dialog against the licensing layer, which refuses.
     /// </summary>
     public class LicenceTests
     {

@@ -17,7 +17,7 @@ namespace MultiOneWorkflowGUI.Tests
     using Xunit;
 
     /// <summary>
-    /// Issue 7: the About dialog's values and the manuals opened from the main window's Help menu.
+    /// The About dialog's values and the manuals opened from the main window's Help menu.
     /// </summary>
     public class MainWindowTests
     {

@@ -17,7 +17,7 @@ namespace MultiOneWorkflowGUI.Tests
     using Xunit;
 
     /// <summary>
-    /// Issue 5: opening a feature or scheduler file from the start page, by file dialog or by barcode scan.
+    /// Opening a feature or scheduler file from the start page, by file dialog or by barcode scan.
     /// </summary>
     public class OpenFileTests : IDisposable
     {

@@ -17,7 +17,7 @@ namespace MultiOneWorkflowGUI.Tests
     using Xunit.Sdk;
 
     /// <summary>
-    /// Issue 3: the Preferences dialog (PreferencesViewModel as MainViewModel builds it) stores its six tabs in
+    /// The Preferences dialog (PreferencesViewModel as MainViewModel builds it) stores its six tabs in
     /// the running storage and in the settings file. Each test runs in fresh AppDomains with a settings folder
     /// of its own (see <see cref="SettingsSandbox"/>), so WorkflowSettingsManager loads anew.
     /// </summary>

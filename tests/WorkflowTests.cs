@@ -21,7 +21,7 @@ namespace MultiOneWorkflowGUI.Tests
     using Xunit;
 
     /// <summary>
-    /// Issue 4: the workflow engine walks the operator through a pass; the pages answer it through storage.UserAction.
+    /// The workflow engine walks the operator through a pass; the pages answer it through storage.UserAction.
     /// </summary>
     public class WorkflowTests : IDisposable
     {
